@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class AIPlayer2 : MonoBehaviour 
+{
+	public Transform m_Ball;
+	public LayerMask m_BallLayer;
+	
+	// Use this for initialization
+	void Start () 
+	{
+	}
+	// Update is called once per frame
+	void Update () 
+	{
+		Debug.DrawLine(transform.position, m_Ball.transform.position);
+		RaycastHit2D hit = Physics2D.Linecast(transform.position, m_Ball.transform.position, m_BallLayer.value);
+		// Vector3.Angle returns degrees, but Mathf.Sin below takes radians, so the result
+		// oscillates with the angle rather than tracking it.
+		float angle = Vector3.Angle(transform.position, hit.transform.position);
+		float rotate = Mathf.Sin(angle) / hit.distance * Mathf.Rad2Deg;
+		Debug.Log(hit.transform.name);
+		print(angle);
+		Debug.Log("La Posicion final sera la suma de " + rotate);
+		
+		// Both branches move the paddle the same way when rotate is positive; a negative rotate
+		// also moves it up, by its absolute value.
+		if (rotate < 0)
+		{
+
+			GetComponent<Rigidbody2D>().MovePosition(new Vector2(transform.position.x, transform.position.y - rotate * Time.deltaTime)); 
+		}
+		else
+		{
+			GetComponent<Rigidbody2D>().MovePosition(new Vector2(transform.position.x, transform.position.y + rotate * Time.deltaTime));
+		}
+	}
+}
