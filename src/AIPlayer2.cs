@@ -14,10 +14,8 @@ public class AIPlayer2 : MonoBehaviour
 	{
 		Debug.DrawLine(transform.position, m_Ball.transform.position);
 		RaycastHit2D hit = Physics2D.Linecast(transform.position, m_Ball.transform.position, m_BallLayer.value);
-		// Vector3.Angle returns degrees, but Mathf.Sin below takes radians, so the result
-		// oscillates with the angle rather than tracking it.
 		float angle = Vector3.Angle(transform.position, hit.transform.position);
-		float rotate = Mathf.Sin(angle) / hit.distance * Mathf.Rad2Deg;
+		float rotate = Mathf.Sin(angle * Mathf.Deg2Rad) / hit.distance * Mathf.Rad2Deg;
 		Debug.Log(hit.transform.name);
 		print(angle);
 		Debug.Log("La Posicion final sera la suma de " + rotate);

@@ -27,24 +27,24 @@ public class Player1Movement : MonoBehaviour
 		this.gameObject.transform.Translate(0, vertical2Movement * m_Speed * Time.deltaTime, 0);
 
 		
-		// Score.m_Died is true until a serve, so this block runs only after play has started and
-		// also keeps m_HasStarted set every frame.
-		if (!Score.m_Died)
+		// Player 1 serves while a point is pending: only a press of Space, or of the first gamepad's
+		// button 0, starts play and adds the force.
+		if (Score.m_Died)
 		{
-			Score.m_HasStarted = true;
 			if (Input.GetKeyDown(KeyCode.Space)) 
 			{
+				Score.m_HasStarted = true;
 				// Max of a value with itself is just m_BallSpeed; the force also includes the
 				// paddle position, so its size depends on where the paddle is. Example: paddle at
 				// (-8, 2) with speed 300 gives force (292, 302).
 				m_Ball.AddForce(new Vector3(this.gameObject.transform.position.x + Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.y + Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.z));
 			}
 		}
-		if (!Score.m_Died)
+		if (Score.m_Died)
 		{
-			Score.m_HasStarted = true;
 			if (Input.GetKeyDown(KeyCode.Joystick1Button0)) 
 			{
+				Score.m_HasStarted = true;
 				// Same serve as the Space key, for the first gamepad's button 0.
 				m_Ball.AddForce(new Vector3(this.gameObject.transform.position.x + Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.y + Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.z));
 			}

@@ -67,8 +67,6 @@ public class Score : MonoBehaviour
 			m_MainAudio.SetFloat("Freq", 1f);
 		}
 
-		// m_IsRight and m_IsLeft are never cleared, so once both are set the right-side branch
-		// always wins.
 		if (m_Died && m_IsRight)
 		{
 			this.transform.position = Player1Movement.m_Player1BallSpawn.transform.position;
@@ -94,6 +92,7 @@ public class Score : MonoBehaviour
 			m_Died = true;
 			m_HasStarted = false;
 			m_IsLeft = true;
+			m_IsRight = false;
 		}
 		// Checked separately from Left, so a collider tagged Right scores for player 1 even in the
 		// same frame.
@@ -108,6 +107,7 @@ public class Score : MonoBehaviour
 			m_Died = true;
 			m_HasStarted = false;
 			m_IsRight = true;
+			m_IsLeft = false;
 		}		
 	}
 
