@@ -44,7 +44,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public override string name { get => gameObject.name; set => gameObject.name = value; }
+		public override string name => gameObject.name;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 	}
 
@@ -74,7 +74,6 @@ namespace UnityEngine
 		// As in Unity, a child keeps its place in the world when its parent is set, then moves with it.
 		public Transform parent
 		{
-			get => m_Parent;
 			set
 			{
 				Vector3 world = position;
@@ -179,8 +178,7 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		// The nearest collider on a layer in the mask that the segment crosses, its distance measured
-		// from start; an empty hit where none is crossed.
+		// The nearest collider in the mask that the segment crosses; an empty hit where none is.
 		public static RaycastHit2D Linecast(Vector2 start, Vector2 end, int layerMask)
 		{
 			RaycastHit2D hit = new RaycastHit2D();
@@ -203,7 +201,7 @@ namespace UnityEngine
 			return hit;
 		}
 
-		// Narrows [enter, leave] to the part of start + t * direction inside centre +- size / 2 on one axis.
+		// Narrows [enter, leave] to where start + t * direction is inside the box on one axis.
 		static void Clip(float start, float direction, float centre, float size, ref float enter, ref float leave)
 		{
 			float a = (centre - size / 2 - start) / direction, b = (centre + size / 2 - start) / direction;
@@ -248,7 +246,7 @@ namespace UnityEngine
 					if (!collider.Overlaps(trigger))
 						m_Touching.Remove((collider, trigger));
 					else if (m_Touching.Add((collider, trigger)))
-						foreach (MonoBehaviour script in collider.gameObject.m_Components.OfType<MonoBehaviour>().ToList())
+						foreach (MonoBehaviour script in collider.gameObject.m_Components.OfType<MonoBehaviour>())
 							Send(script, "OnTriggerEnter2D", trigger);
 
 			foreach (MonoBehaviour script in All<MonoBehaviour>().Where(s => s.enabled && s.m_Started))
