@@ -241,8 +241,9 @@ namespace UnityEngine
 
 			foreach (Rigidbody2D body in All<Rigidbody2D>())
 				body.transform.position += (Vector3)body.velocity * deltaTime;
-			foreach (Collider2D collider in All<Collider2D>().Where(c => c.GetComponent<Rigidbody2D>() != null))
-				foreach (Collider2D trigger in All<Collider2D>().Where(c => c.isTrigger && c != collider))
+			List<Collider2D> colliders = All<Collider2D>();
+			foreach (Collider2D collider in colliders.Where(c => c.GetComponent<Rigidbody2D>() != null))
+				foreach (Collider2D trigger in colliders.Where(c => c.isTrigger && c != collider))
 					if (!collider.Overlaps(trigger))
 						m_Touching.Remove((collider, trigger));
 					else if (m_Touching.Add((collider, trigger)))
