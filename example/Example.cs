@@ -44,7 +44,6 @@ public static class Example
 			m_Menu.MultiPlayer();
 	}
 
-	// A line's words: keys pressed down (Space) and axes held (Vertical=1).
 	public static void Frame(string line)
 	{
 		foreach (string word in line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
@@ -104,6 +103,7 @@ public static class Example
 	{
 		GameObject paddle = new GameObject(name), spawn = new GameObject(name + "BallSpawn");
 		paddle.AddComponent<Rigidbody2D>();
+		paddle.AddComponent<Collider2D>().size = new Vector2(0.5f, 2);
 		paddle.transform.position = new Vector3(x, 0, 0);
 		spawn.transform.position = new Vector3(x - Math.Sign(x), 0, 0);
 		spawn.transform.parent = paddle.transform;

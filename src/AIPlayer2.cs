@@ -20,9 +20,8 @@ public class AIPlayer2 : MonoBehaviour
 		print(angle);
 		Debug.Log("La Posicion final sera la suma de " + rotate);
 		
-		// Both branches move the paddle the same way when rotate is positive; a negative rotate
-		// also moves it up, by its absolute value.
-		if (rotate < 0)
+		// rotate is never negative: the ball's side picks the way.
+		if (m_Ball.position.y < transform.position.y)
 		{
 
 			GetComponent<Rigidbody2D>().MovePosition(new Vector2(transform.position.x, transform.position.y - rotate * Time.deltaTime)); 

@@ -26,17 +26,17 @@ public class Player2Movement : MonoBehaviour
 		this.gameObject.transform.Translate(0, vertical2Movement * m_Speed * Time.deltaTime, 0);
 
 		
-		// Unlike Player1Movement, this serves whether or not a point is pending, and Space is
+		// Serves only the ball waiting here after player 1 scored; Space is
 		// shared with player 1.
-		if (Input.GetKeyDown(KeyCode.Space)) 
+		if (Score.m_Died && Score.m_IsRight && Input.GetKeyDown(KeyCode.Space)) 
 		{
 			Score.m_HasStarted = true;
-			m_Ball.AddForce(new Vector3(this.gameObject.transform.position.x + Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.y + Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.z));
+			m_Ball.AddForce(new Vector3(-Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.y + Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.z));
 		}
-		if (Input.GetKeyDown(KeyCode.Joystick2Button0)) 
+		if (Score.m_Died && Score.m_IsRight && Input.GetKeyDown(KeyCode.Joystick2Button0)) 
 		{
 			Score.m_HasStarted = true;
-			m_Ball.AddForce(new Vector3(this.gameObject.transform.position.x + Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.y + Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.z));
+			m_Ball.AddForce(new Vector3(-Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.y + Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.z));
 		}
 	}
 }

@@ -69,11 +69,11 @@ public class Score : MonoBehaviour
 
 		if (m_Died && m_IsRight)
 		{
-			this.transform.position = Player1Movement.m_Player1BallSpawn.transform.position;
+			this.transform.position = Player2Movement.m_Player2BallSpawn.transform.position;
 		}
 		else if (m_Died && m_IsLeft)
 		{
-			this.transform.position = Player2Movement.m_Player2BallSpawn.transform.position;
+			this.transform.position = Player1Movement.m_Player1BallSpawn.transform.position;
 		}
 
 	}

@@ -24,16 +24,13 @@ public class GameTests
 	{
 		Play("single");
 		GameObject player2 = m_Score.m_Player2.gameObject;
-		Assert.True(player2.GetComponent<AIPlayer2>().enabled);
-		Assert.False(player2.GetComponent<Player2Movement>().enabled);
-
 		player2.transform.position = new Vector3(8, 3, 0);
 		float x = m_Ball.transform.position.x, y = m_Ball.transform.position.y;
 		double angle = Math.Acos((8 * x + 3 * y) / Math.Sqrt(73 * (x * x + y * y)));
 		// The line from the paddle enters the ball's 0.5 wide box at its right side.
 		double distance = (7.75 - x) / (8 - x) * Math.Sqrt((8 - x) * (8 - x) + (3 - y) * (3 - y));
 		Example.Frame("");
-		Assert.Equal(3 + Math.Sin(angle) / distance * 180 / Math.PI / 60, player2.transform.position.y, 4);
+		Assert.Equal(3 - Math.Sin(angle) / distance * 180 / Math.PI / 60, player2.transform.position.y, 4);
 	}
 
 	[Fact]
@@ -47,8 +44,14 @@ public class GameTests
 
 		Example.Frame("Vertical2=0.5");
 		Assert.Equal(0.5 * movement.m_Speed / 60, player2.position.y, 4);
+		// Paddle 2 serves only its own ball, toward player 1.
+		Example.Frame("Space");
 		Example.Frame("Joystick2Button0");
-		Assert.Equal((player2.position.x + 300) / 60, m_Ball.velocity.x, 4);
+		Assert.Equal(5, m_Ball.velocity.x, 4);
+		m_Ball.transform.position = new Vector3(10, 0, 0);
+		Example.Frame("");
+		Example.Frame("Joystick2Button0");
+		Assert.True(m_Ball.velocity.x < 5);
 	}
 
 	[Fact]
@@ -85,12 +88,14 @@ public class GameTests
 		m_Ball.transform.position = new Vector3(10, 0, 0);
 		Example.Frame("");
 		Assert.Equal("1", m_Score.m_Player1ScoreText.text);
-		Assert.Equal(m_Score.m_Player1.GetChild(0).position, m_Ball.transform.position);
+		Assert.Equal(m_Score.m_Player2.GetChild(0).position, m_Ball.transform.position);
 
+		float x = m_Ball.velocity.x;
 		Example.Frame("Space");
+		Assert.True(m_Ball.velocity.x > x);
 		m_Ball.transform.position = new Vector3(-10, 0, 0);
 		Example.Frame("");
 		Assert.Equal("1", m_Score.m_Player2ScoreText.text);
-		Assert.Equal(m_Score.m_Player2.GetChild(0).position, m_Ball.transform.position);
+		Assert.Equal(m_Score.m_Player1.GetChild(0).position, m_Ball.transform.position);
 	}
 }

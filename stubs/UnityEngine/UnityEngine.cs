@@ -1,5 +1,5 @@
 // Stands in for the Unity engine, which does not run here: only what the scripts in src/ call, plus a
-// small frame loop (Engine.Step) that the host runs. No rendering, no sound, no collisions between solid bodies.
+// small frame loop (Engine.Step) that the host runs. No rendering, no sound; a body turns back along x on a solid collider.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -151,9 +151,8 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float mass = 1;
 		// Unity's default force mode: the force acts for the frame's time.
-		public void AddForce(Vector2 force) => velocity = (Vector3)velocity + (Vector3)force * (Time.deltaTime / mass);
+		public void AddForce(Vector2 force) => velocity = (Vector3)velocity + (Vector3)force * Time.deltaTime;
 		public void MovePosition(Vector2 position) => transform.position = position;
 	}
 
@@ -243,12 +242,15 @@ namespace UnityEngine
 				body.transform.position += (Vector3)body.velocity * deltaTime;
 			List<Collider2D> colliders = All<Collider2D>();
 			foreach (Collider2D collider in colliders.Where(c => c.GetComponent<Rigidbody2D>() != null))
-				foreach (Collider2D trigger in colliders.Where(c => c.isTrigger && c != collider))
-					if (!collider.Overlaps(trigger))
-						m_Touching.Remove((collider, trigger));
-					else if (m_Touching.Add((collider, trigger)))
-						foreach (MonoBehaviour script in collider.gameObject.m_Components.OfType<MonoBehaviour>())
-							Send(script, "OnTriggerEnter2D", trigger);
+				foreach (Collider2D other in colliders.Where(c => c != collider))
+					if (!collider.Overlaps(other))
+						m_Touching.Remove((collider, other));
+					else if (m_Touching.Add((collider, other)))
+						if (!other.isTrigger)
+							collider.GetComponent<Rigidbody2D>().velocity.x *= -1;
+						else
+							foreach (MonoBehaviour script in collider.gameObject.m_Components.OfType<MonoBehaviour>())
+								Send(script, "OnTriggerEnter2D", other);
 
 			foreach (MonoBehaviour script in All<MonoBehaviour>().Where(s => s.enabled && s.m_Started))
 				Send(script, "Update");
