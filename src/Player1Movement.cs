@@ -34,9 +34,9 @@ public class Player1Movement : MonoBehaviour
 			if (Input.GetKeyDown(KeyCode.Space)) 
 			{
 				Score.m_HasStarted = true;
-				// Max of a value with itself is just m_BallSpeed; the force also includes the
-				// paddle's height. Example: paddle at (-8, 2) with speed 300 gives force (300, 302).
-				m_Ball.AddForce(new Vector3(Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.y + Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.z));
+				// The force's y also includes the paddle's height. Example: paddle at (-8, 2) with speed
+				// 300 gives force (300, 302).
+				m_Ball.AddForce(new Vector3(Score.m_BallSpeed, this.gameObject.transform.position.y + Score.m_BallSpeed, this.gameObject.transform.position.z));
 			}
 		}
 		if (Score.m_Died)
@@ -45,7 +45,7 @@ public class Player1Movement : MonoBehaviour
 			{
 				Score.m_HasStarted = true;
 				// Same serve as the Space key, for the first gamepad's button 0.
-				m_Ball.AddForce(new Vector3(Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.y + Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.z));
+				m_Ball.AddForce(new Vector3(Score.m_BallSpeed, this.gameObject.transform.position.y + Score.m_BallSpeed, this.gameObject.transform.position.z));
 			}
 		}
 

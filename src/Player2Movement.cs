@@ -31,12 +31,12 @@ public class Player2Movement : MonoBehaviour
 		if (Score.m_Died && Score.m_IsRight && Input.GetKeyDown(KeyCode.Space)) 
 		{
 			Score.m_HasStarted = true;
-			m_Ball.AddForce(new Vector3(-Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.y + Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.z));
+			m_Ball.AddForce(new Vector3(-Score.m_BallSpeed, this.gameObject.transform.position.y + Score.m_BallSpeed, this.gameObject.transform.position.z));
 		}
 		if (Score.m_Died && Score.m_IsRight && Input.GetKeyDown(KeyCode.Joystick2Button0)) 
 		{
 			Score.m_HasStarted = true;
-			m_Ball.AddForce(new Vector3(-Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.y + Mathf.Max(Score.m_BallSpeed, Score.m_BallSpeed), this.gameObject.transform.position.z));
+			m_Ball.AddForce(new Vector3(-Score.m_BallSpeed, this.gameObject.transform.position.y + Score.m_BallSpeed, this.gameObject.transform.position.z));
 		}
 	}
 }

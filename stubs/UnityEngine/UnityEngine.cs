@@ -118,7 +118,6 @@ namespace UnityEngine
 	{
 		public const float Deg2Rad = (float)Math.PI / 180, Rad2Deg = 180 / (float)Math.PI;
 		public static float Sin(float f) => (float)Math.Sin(f);
-		public static float Max(float a, float b) => Math.Max(a, b);
 	}
 
 	public static class Time
